@@ -23,6 +23,7 @@ public class TimeEventsManager : MonoBehaviour {
 		Instance = this;
 		_check_interval =  new WaitForSeconds(60);
 		InitPerksData();
+		SetPerksBonusTime();
 		StartCoroutine(CheckBonusTask());
 	}
 	

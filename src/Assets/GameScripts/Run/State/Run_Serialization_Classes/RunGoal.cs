@@ -50,14 +50,14 @@ public class RunGoal {
 			return GoalType.COLLECT_COINS_HARD;
 		else if(goal == "kick_ball")
 			return GoalType.KICK_BALL_AT_SPACESHIP;
-		else if(goal == "kick_ball")
+		else if(goal == "kick_ball_hard")
 			return GoalType.KICK_BALL_AT_SPACESHIP_HARD;
 		else if(goal == "dont_get_hit")
 			return GoalType.DONT_GET_HIT;
 		else if(goal == "less_than_x_sec")
 			return GoalType.COMPLETE_TRACK_IN_LESS_THAN_X_SECONDS;
 		
-		else if(goal == "less_than_x_sec")
+		else if(goal == "less_than_x_sec_hard")
 			return GoalType.COMPLETE_TRACK_IN_LESS_THAN_X_SECONDS_HARD;
 		else if(goal == "tutorial")
 			return GoalType.TUTORIAL;

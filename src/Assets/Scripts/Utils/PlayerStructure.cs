@@ -1,0 +1,5 @@
+[System.Serializable]
+public class PlayerStructure {
+
+	public string PlayerName;
+}
