@@ -11,7 +11,8 @@ static class Game {
 	// entries, the first scene, and the run scene unless in the menu.
 	public static void Start (GameManager.GameState state = GameManager.GameState.MENU, string cupRun = null, params string[] saved) {
 		Engine.Clear();
-		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "veldania-tests", "PlayerPrefs.txt");
+		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "veldania-tests-PlayerPrefs.txt");
+		File.Delete(PlayerPrefs.path);
 		PlayerPrefs.DeleteAll();
 		foreach (string entry in saved)
 			PlayerPrefs.SetString(entry.Split('=')[0], entry.Substring(entry.IndexOf('=') + 1));
