@@ -3,6 +3,7 @@
 // Usage: dotnet run --project example -- [cup ID [FAILS] | tutorial | test]
 using System;
 using System.Linq;
+using Area730.Notifications;
 using UnityEngine;
 
 static class Program {
@@ -30,8 +31,8 @@ static class Program {
 		}
 		Console.WriteLine("-- focus out");
 		Engine.Focus(false);
-		Console.WriteLine("-- focus in");
 		Engine.Focus(true);
+		Console.WriteLine("-- focus in: " + AndroidNotifications.scheduled.Count + " notifications left");
 
 		Console.WriteLine("Game state: " + GameManager.curentGameState + ", user: " + UserData.Instance.userType);
 		if (mode != "menu") {
