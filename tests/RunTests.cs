@@ -109,9 +109,9 @@ public class RunTests {
 	[Fact]
 	public void MagnetIsPlacedByChanceAndAlwaysInTheTutorial () {
 		Game.Start(CUP_RUN, "0|0|0|0");
-		Assert.Null(Place(0, out WorldSection section)[7]);
+		Assert.Null(Place(0, out _)[7]);
 		Game.Start(TUTORIAL_RUN);
-		Assert.NotNull(Place(0, out section)[7]);
+		Assert.NotNull(Place(0, out _)[7]);
 	}
 
 	[Theory]
