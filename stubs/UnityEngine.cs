@@ -274,9 +274,11 @@ namespace UnityEngine {
 		public static void Load() {
 			values = new Dictionary<string, string>();
 			if (File.Exists(path))
-				foreach (string line in File.ReadAllLines(path))
-					if (line.Contains('='))
-						values[line.Substring(0, line.IndexOf('='))] = line.Substring(line.IndexOf('=') + 1);
+				foreach (string line in File.ReadAllLines(path)) {
+					int separator = line.IndexOf('=');
+					if (separator >= 0)
+						values[line.Substring(0, separator)] = line.Substring(separator + 1);
+				}
 		}
 
 		public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out string value) ? value : defaultValue; }
@@ -297,6 +299,8 @@ namespace UnityEngine {
 	public static class Engine {
 		internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		static List<KeyValuePair<float, IEnumerator>> routines = new List<KeyValuePair<float, IEnumerator>>();
+		// Game time adds up frame lengths in floats: a time this close counts as reached.
+		const float Tolerance = 0.0001f;
 
 		public static void Frame(float deltaTime) {
 			Time.deltaTime = deltaTime;
@@ -308,7 +312,7 @@ namespace UnityEngine {
 				}
 			}
 			foreach (KeyValuePair<float, IEnumerator> routine in routines.ToArray()) {
-				if (Time.time + 0.0001f >= routine.Key) {
+				if (Time.time + Tolerance >= routine.Key) {
 					routines.Remove(routine);
 					Step(routine.Value);
 				}
@@ -316,7 +320,7 @@ namespace UnityEngine {
 		}
 
 		public static void Run(float seconds, float deltaTime) {
-			for (float end = Time.time + seconds - 0.0001f; Time.time < end;)
+			for (float end = Time.time + seconds - Tolerance; Time.time < end;)
 				Frame(deltaTime);
 		}
 
