@@ -108,7 +108,7 @@ public class ServicesTests {
 		camera.SetActive(false);
 		camera.AddComponent<SpecialEffectsCamera>().player = player;
 		camera.SetActive(true);
-		Game.Near(new Vector3(1, 2, 3), camera.transform.position);
+		Game.Near(new Vector3(1, 202, 5), camera.transform.position);
 		Engine.Frame(0.25f);
 		camera.SetActive(false);
 		player.transform.position = new Vector3(5, 0, 0);

@@ -4,7 +4,7 @@ public class SpecialEffectsCamera : MonoBehaviour {
 	public GameObject player;
 	Vector3 offset;
 	// Use this for initialization
-	void Start () {
+	void Awake () {
 		offset = new Vector3(0,-200,-2);
 	}
 	
