@@ -60,15 +60,15 @@ public class TimeEventsManager : MonoBehaviour {
 				switch (_tmpStrArr_2[8]) {
 				
 				case "1":
-					BonusForManagers += int.Parse((string)managerBonusesData[0]) * _tmpStrArr_1.Length;
+					BonusForManagers += int.Parse(managerBonusesData[0]) * _tmpStrArr_1.Length;
 					break;
 					
 				case "2":
-					BonusForManagers += int.Parse((string)managerBonusesData[1]) * _tmpStrArr_1.Length;
+					BonusForManagers += int.Parse(managerBonusesData[1]) * _tmpStrArr_1.Length;
 					break;
 					
 				case "3":
-					BonusForManagers += int.Parse((string)managerBonusesData[2]) * _tmpStrArr_1.Length;
+					BonusForManagers += int.Parse(managerBonusesData[2]) * _tmpStrArr_1.Length;
 					break;
 					
 				default:
@@ -81,15 +81,15 @@ public class TimeEventsManager : MonoBehaviour {
 				switch (_tmpStrArr_2[8]) {
 				
 				case "1":
-					BonusForGamblers += double.Parse((string)gamblerBonusesData[0]);
+					BonusForGamblers += double.Parse(gamblerBonusesData[0]);
 					break;
 					
 				case "2":
-					BonusForGamblers += double.Parse((string)gamblerBonusesData[1]);
+					BonusForGamblers += double.Parse(gamblerBonusesData[1]);
 					break;
 					
 				case "3":
-					BonusForGamblers += double.Parse((string)gamblerBonusesData[2]);
+					BonusForGamblers += double.Parse(gamblerBonusesData[2]);
 					break;
 					
 				default:
@@ -104,15 +104,15 @@ public class TimeEventsManager : MonoBehaviour {
 				switch (_tmpStrArr_2[10]) {
 				
 				case "1":
-					BonusForManagers += int.Parse((string)managerBonusesData[0]) * _tmpStrArr_1.Length;
+					BonusForManagers += int.Parse(managerBonusesData[0]) * _tmpStrArr_1.Length;
 					break;
 					
 				case "2":
-					BonusForManagers += int.Parse((string)managerBonusesData[1]) * _tmpStrArr_1.Length;
+					BonusForManagers += int.Parse(managerBonusesData[1]) * _tmpStrArr_1.Length;
 					break;
 					
 				case "3":
-					BonusForManagers += int.Parse((string)managerBonusesData[2]) * _tmpStrArr_1.Length;
+					BonusForManagers += int.Parse(managerBonusesData[2]) * _tmpStrArr_1.Length;
 					break;
 					
 				default:
@@ -125,15 +125,15 @@ public class TimeEventsManager : MonoBehaviour {
 				switch (_tmpStrArr_2[10]) {
 				
 				case "1":
-					BonusForGamblers += double.Parse((string)gamblerBonusesData[0]);
+					BonusForGamblers += double.Parse(gamblerBonusesData[0]);
 					break;
 					
 				case "2":
-					BonusForGamblers += double.Parse((string)gamblerBonusesData[1]);
+					BonusForGamblers += double.Parse(gamblerBonusesData[1]);
 					break;
 					
 				case "3":
-					BonusForGamblers += double.Parse((string)gamblerBonusesData[2]);
+					BonusForGamblers += double.Parse(gamblerBonusesData[2]);
 					break;
 					
 				default:
@@ -148,15 +148,15 @@ public class TimeEventsManager : MonoBehaviour {
 				switch (_tmpStrArr_2[12]) {
 				
 				case "1":
-					BonusForManagers += int.Parse((string)managerBonusesData[0]) * _tmpStrArr_1.Length;
+					BonusForManagers += int.Parse(managerBonusesData[0]) * _tmpStrArr_1.Length;
 					break;
 					
 				case "2":
-					BonusForManagers += int.Parse((string)managerBonusesData[1]) * _tmpStrArr_1.Length;
+					BonusForManagers += int.Parse(managerBonusesData[1]) * _tmpStrArr_1.Length;
 					break;
 					
 				case "3":
-					BonusForManagers += int.Parse((string)managerBonusesData[2]) * _tmpStrArr_1.Length;
+					BonusForManagers += int.Parse(managerBonusesData[2]) * _tmpStrArr_1.Length;
 					break;
 					
 				default:
@@ -169,15 +169,15 @@ public class TimeEventsManager : MonoBehaviour {
 				switch (_tmpStrArr_2[12]) {
 				
 				case "1":
-					BonusForGamblers += double.Parse((string)gamblerBonusesData[0]);
+					BonusForGamblers += double.Parse(gamblerBonusesData[0]);
 					break;
 					
 				case "2":
-					BonusForGamblers += double.Parse((string)gamblerBonusesData[1]);
+					BonusForGamblers += double.Parse(gamblerBonusesData[1]);
 					break;
 					
 				case "3":
-					BonusForGamblers += double.Parse((string)gamblerBonusesData[2]);
+					BonusForGamblers += double.Parse(gamblerBonusesData[2]);
 					break;
 					
 				default:

@@ -17,7 +17,7 @@ public class CollectableAbstract
 
 	public CollectableAbstract(JSONNode collectable)
 	{
-		id = (string)collectable["type"];
+		id = collectable["type"];
 		if (id.Equals("magnet"))
 		{
 			type = Collectable.CollectableTypes.MAGNET;

@@ -21,7 +21,7 @@ public class ObstacleAbstract
 
 	public ObstacleAbstract(JSONNode obstacle)
 	{
-		id = (string)obstacle["type"];
+		id = obstacle["type"];
 		if (id.Equals("bcneta"))
 		{
 			type = Obstacle.ObstacleTypes.BCNETA;

@@ -318,7 +318,7 @@ public class WorldSection : MonoBehaviour
 			vz.x = GetObjectXPos(obstacleAbstract.x / 10f);
 			vz.z = -(obstacleAbstract.z / 10f);
 			vz.y = 0f;
-			vz2.y = (float)obstacleAbstract.rotate;
+			vz2.y = obstacleAbstract.rotate;
 			obstacleAbstract.ObjectOnScene = UnityEngine.Object.Instantiate(goz, startObstaclePos, Quaternion.Euler(transform.rotation.eulerAngles + vz2)) as GameObject;
 			obstacleAbstract.ObjectOnScene.transform.parent = objectsContainer;
 			obstacleAbstract.ObjectOnScene.transform.localPosition = vz;

@@ -22,7 +22,7 @@ public class WorldSectionAbstract
 
 	public WorldSectionAbstract(JSONNode section)
 	{
-		id = (string)section["id"];
+		id = section["id"];
 		JSONNode jsonnode = section["collectables"];
 		JSONNode jsonnode2 = section["obstacles"];
 

@@ -69,7 +69,7 @@ public class LocalNotifications : MonoBehaviour {
 		{
 			string[] subdata = DAO.GetPlayerData(int.Parse(id)).Split(new char[]{'|'}, StringSplitOptions.RemoveEmptyEntries);
 			int fitness = int.Parse(subdata[0]);
-			if(fitness > (int)((DAO.Settings.DefaultMaxFitness + int.Parse(subdata[1])) / 2))
+			if(fitness > (DAO.Settings.DefaultMaxFitness + int.Parse(subdata[1])) / 2)
 				continue;
 			if(playerId > -1) {
 				if(fitness > int.Parse(data[0])) {
