@@ -149,7 +149,7 @@ public class WorldSection : MonoBehaviour
 				vz.z = -(collectableAbstract.z / 10f);
 				vz.y = GetCollectableHeightByZ(collectableAbstract.z / 10f);
 				
-				collectableAbstract.ObjectOnScene = CoinPool.@_.GetCoin();
+				collectableAbstract.ObjectOnScene = CoinPool._.GetCoin();
 				
 				TMP_TRANS = collectableAbstract.ObjectOnScene.transform;
 				TMP_TRANS.parent = objectsContainer;
