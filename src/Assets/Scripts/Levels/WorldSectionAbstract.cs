@@ -23,24 +23,22 @@ public class WorldSectionAbstract
 	public WorldSectionAbstract(JSONNode section)
 	{
 		id = section["id"];
-		JSONNode jsonnode = section["collectables"];
-		JSONNode jsonnode2 = section["obstacles"];
+		JSONNode collectablesData = section["collectables"];
+		JSONNode obstaclesData = section["obstacles"];
 
 		collectables = new List<CollectableAbstract>();
 		int i = 0;
-		int count = jsonnode.Count;
-		while (i < count)
+		while (i < collectablesData.Count)
 		{
-			collectables.Add(new CollectableAbstract(jsonnode[i]));
+			collectables.Add(new CollectableAbstract(collectablesData[i]));
 			i++;
 		}
 
 		obstacles = new List<ObstacleAbstract>();
 		int j = 0;
-		int count2 = jsonnode2.Count;
-		while (j < count2)
+		while (j < obstaclesData.Count)
 		{
-			obstacles.Add(new ObstacleAbstract(jsonnode2[j]));
+			obstacles.Add(new ObstacleAbstract(obstaclesData[j]));
 			j++;
 		}
 	}

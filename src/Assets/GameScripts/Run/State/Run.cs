@@ -74,8 +74,7 @@ public class Run : MonoBehaviour {
 			sections.Add((new WorldSectionAbstract(run["run"][j])));
 		}
 
-		WorldSectionAbstract tmp_ws = sections[sections.Count-1];
-		string tmp_typeOfEndSc = tmp_ws.id.Substring(0, 2);
+		string tmp_typeOfEndSc = sections[sections.Count-1].id.Substring(0, 2);
 
 		sections.Add((new WorldSectionAbstract(tmp_typeOfEndSc+"preend")));
 
