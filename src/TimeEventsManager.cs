@@ -15,8 +15,8 @@ public class TimeEventsManager : MonoBehaviour {
 	public int BonusForManagers;
 	public double BonusForGamblers;
 
-	private string[] _tmpStrArr_1;
-	private string[] _tmpStrArr_2;
+	private string[] _purchasedPlayers;
+	private string[] _playerData;
 
 	// Use this for initialization
 	void Start () {
@@ -48,27 +48,27 @@ public class TimeEventsManager : MonoBehaviour {
 		BonusForGamblers = 0;
 	
 		//check all purchased players
-		_tmpStrArr_1 = DAO.PurchasedPlayers.Split(DAO.char_separator,StringSplitOptions.RemoveEmptyEntries);
+		_purchasedPlayers = DAO.PurchasedPlayers.Split(DAO.char_separator,StringSplitOptions.RemoveEmptyEntries);
 		
-		foreach (string item in _tmpStrArr_1) {
+		foreach (string item in _purchasedPlayers) {
 			
-			_tmpStrArr_2 = DAO.GetPlayerData(int.Parse(item)).Split(DAO.char_separator, StringSplitOptions.RemoveEmptyEntries);
+			_playerData = DAO.GetPlayerData(int.Parse(item)).Split(DAO.char_separator, StringSplitOptions.RemoveEmptyEntries);
 			
 			//check first perk
-			if(_tmpStrArr_2[7] == "MANAGER") {
+			if(_playerData[7] == "MANAGER") {
 			
-				switch (_tmpStrArr_2[8]) {
+				switch (_playerData[8]) {
 				
 				case "1":
-					BonusForManagers += int.Parse(managerBonusesData[0]) * _tmpStrArr_1.Length;
+					BonusForManagers += int.Parse(managerBonusesData[0]) * _purchasedPlayers.Length;
 					break;
 					
 				case "2":
-					BonusForManagers += int.Parse(managerBonusesData[1]) * _tmpStrArr_1.Length;
+					BonusForManagers += int.Parse(managerBonusesData[1]) * _purchasedPlayers.Length;
 					break;
 					
 				case "3":
-					BonusForManagers += int.Parse(managerBonusesData[2]) * _tmpStrArr_1.Length;
+					BonusForManagers += int.Parse(managerBonusesData[2]) * _purchasedPlayers.Length;
 					break;
 					
 				default:
@@ -76,9 +76,9 @@ public class TimeEventsManager : MonoBehaviour {
 				}
 				
 			}
-			else if(_tmpStrArr_2[7] == "GAMBLER") {
+			else if(_playerData[7] == "GAMBLER") {
 			
-				switch (_tmpStrArr_2[8]) {
+				switch (_playerData[8]) {
 				
 				case "1":
 					BonusForGamblers += double.Parse(gamblerBonusesData[0]);
@@ -99,20 +99,20 @@ public class TimeEventsManager : MonoBehaviour {
 			}
 			
 			//check second perk
-			if(_tmpStrArr_2[9] == "MANAGER") {
+			if(_playerData[9] == "MANAGER") {
 			
-				switch (_tmpStrArr_2[10]) {
+				switch (_playerData[10]) {
 				
 				case "1":
-					BonusForManagers += int.Parse(managerBonusesData[0]) * _tmpStrArr_1.Length;
+					BonusForManagers += int.Parse(managerBonusesData[0]) * _purchasedPlayers.Length;
 					break;
 					
 				case "2":
-					BonusForManagers += int.Parse(managerBonusesData[1]) * _tmpStrArr_1.Length;
+					BonusForManagers += int.Parse(managerBonusesData[1]) * _purchasedPlayers.Length;
 					break;
 					
 				case "3":
-					BonusForManagers += int.Parse(managerBonusesData[2]) * _tmpStrArr_1.Length;
+					BonusForManagers += int.Parse(managerBonusesData[2]) * _purchasedPlayers.Length;
 					break;
 					
 				default:
@@ -120,9 +120,9 @@ public class TimeEventsManager : MonoBehaviour {
 				}
 					
 			}
-			else if(_tmpStrArr_2[9] == "GAMBLER") {
+			else if(_playerData[9] == "GAMBLER") {
 			
-				switch (_tmpStrArr_2[10]) {
+				switch (_playerData[10]) {
 				
 				case "1":
 					BonusForGamblers += double.Parse(gamblerBonusesData[0]);
@@ -143,20 +143,20 @@ public class TimeEventsManager : MonoBehaviour {
 			}
 			
 			//check third perk
-			if(_tmpStrArr_2[11] == "MANAGER") {
+			if(_playerData[11] == "MANAGER") {
 			
-				switch (_tmpStrArr_2[12]) {
+				switch (_playerData[12]) {
 				
 				case "1":
-					BonusForManagers += int.Parse(managerBonusesData[0]) * _tmpStrArr_1.Length;
+					BonusForManagers += int.Parse(managerBonusesData[0]) * _purchasedPlayers.Length;
 					break;
 					
 				case "2":
-					BonusForManagers += int.Parse(managerBonusesData[1]) * _tmpStrArr_1.Length;
+					BonusForManagers += int.Parse(managerBonusesData[1]) * _purchasedPlayers.Length;
 					break;
 					
 				case "3":
-					BonusForManagers += int.Parse(managerBonusesData[2]) * _tmpStrArr_1.Length;
+					BonusForManagers += int.Parse(managerBonusesData[2]) * _purchasedPlayers.Length;
 					break;
 					
 				default:
@@ -164,9 +164,9 @@ public class TimeEventsManager : MonoBehaviour {
 				}
 				
 			}
-			else if(_tmpStrArr_2[11] == "GAMBLER") {
+			else if(_playerData[11] == "GAMBLER") {
 			
-				switch (_tmpStrArr_2[12]) {
+				switch (_playerData[12]) {
 				
 				case "1":
 					BonusForGamblers += double.Parse(gamblerBonusesData[0]);

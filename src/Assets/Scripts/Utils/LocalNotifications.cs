@@ -83,9 +83,9 @@ public class LocalNotifications : MonoBehaviour {
 		}
 		if(playerId < 0)
 			return new PlayerForNotification();
-		int k = DAO.Settings.DefaultMaxFitness + int.Parse(data[1]) - int.Parse(data[0]);
-		float m = k / DAO.Settings.FitnessPerMinute;
-		return new PlayerForNotification(PrefabManager.instanse.PlayerStructures[playerId].PlayerName, DateTime.Now.AddMinutes(Mathf.Round(m)));
+		int missingFitness = DAO.Settings.DefaultMaxFitness + int.Parse(data[1]) - int.Parse(data[0]);
+		float minutesToFullFitness = missingFitness / DAO.Settings.FitnessPerMinute;
+		return new PlayerForNotification(PrefabManager.instanse.PlayerStructures[playerId].PlayerName, DateTime.Now.AddMinutes(Mathf.Round(minutesToFullFitness)));
 	}
 	void SheduleAllNotifications()
 	{
