@@ -12,7 +12,7 @@ public class WorldSection : MonoBehaviour
 
 	public Transform objectsContainer;
 
-	private GameObject goz;
+	private GameObject objectPrefab;
 
 	private Vector3 Rot;
 
@@ -57,11 +57,11 @@ public class WorldSection : MonoBehaviour
 		0f
 	};
 
-	private Vector3 vz = Vector3.zero;
+	private Vector3 objectPos = Vector3.zero;
 
 	public int sectionNumber;
 
-	private Vector3 vz2 = Vector3.zero;
+	private Vector3 rotationOffset = Vector3.zero;
 
 	public bool buildLow = true;
 
@@ -145,16 +145,16 @@ public class WorldSection : MonoBehaviour
 		{
 			if (collectableAbstract.type == Collectable.CollectableTypes.COIN)
 			{
-				vz.x = GetObjectXPos(collectableAbstract.x / 10f);
-				vz.z = -(collectableAbstract.z / 10f);
-				vz.y = GetCollectableHeightByZ(collectableAbstract.z / 10f);
+				objectPos.x = GetObjectXPos(collectableAbstract.x / 10f);
+				objectPos.z = -(collectableAbstract.z / 10f);
+				objectPos.y = GetCollectableHeightByZ(collectableAbstract.z / 10f);
 				
 				collectableAbstract.ObjectOnScene = CoinPool._.GetCoin();
 				
 				TMP_TRANS = collectableAbstract.ObjectOnScene.transform;
 				TMP_TRANS.parent = objectsContainer;
 
-				TMP_TRANS.localPosition = vz;
+				TMP_TRANS.localPosition = objectPos;
 				TMP_TRANS.rotation = objectsContainer.transform.rotation;
 			}
 			else
@@ -166,31 +166,31 @@ public class WorldSection : MonoBehaviour
 						{
 							continue;
 						}
-						goz = PrefabManager.instanse.magnet; 
+						objectPrefab = PrefabManager.instanse.magnet; 
 						break;
 					case Collectable.CollectableTypes.BALL_STACK:
-						goz = PrefabManager.instanse.ballStack; break;
+						objectPrefab = PrefabManager.instanse.ballStack; break;
 					case Collectable.CollectableTypes.WHISTLE:
-						goz = PrefabManager.instanse.whistle; break;
+						objectPrefab = PrefabManager.instanse.whistle; break;
 					case Collectable.CollectableTypes.TUT:
-						goz = PrefabManager.instanse.tutorialPoint; break;
+						objectPrefab = PrefabManager.instanse.tutorialPoint; break;
 					case Collectable.CollectableTypes.SPEEDBOOSTER: 
-						goz = PrefabManager.instanse.speedBooster; break;
+						objectPrefab = PrefabManager.instanse.speedBooster; break;
 					case Collectable.CollectableTypes.X2COINS: 
-						goz = PrefabManager.instanse.x2Coins; break;
+						objectPrefab = PrefabManager.instanse.x2Coins; break;
 					case Collectable.CollectableTypes.SHIELD: 
-						goz = PrefabManager.instanse.shield; break;
+						objectPrefab = PrefabManager.instanse.shield; break;
 
 				}
-				vz.x = GetObjectXPos(collectableAbstract.x / 10f);
-				vz.z = -(collectableAbstract.z / 10f);
-				vz.y = 0f;
+				objectPos.x = GetObjectXPos(collectableAbstract.x / 10f);
+				objectPos.z = -(collectableAbstract.z / 10f);
+				objectPos.y = 0f;
 				
-				collectableAbstract.ObjectOnScene = UnityEngine.Object.Instantiate(goz, Vector3.zero, objectsContainer.transform.rotation) as GameObject;
+				collectableAbstract.ObjectOnScene = UnityEngine.Object.Instantiate(objectPrefab, Vector3.zero, objectsContainer.transform.rotation) as GameObject;
 				
 					collectableAbstract.ObjectOnScene.transform.parent = objectsContainer;
 					
-					collectableAbstract.ObjectOnScene.transform.localPosition = vz;
+					collectableAbstract.ObjectOnScene.transform.localPosition = objectPos;
 			}
 		}
 	}
@@ -241,87 +241,87 @@ public class WorldSection : MonoBehaviour
 			switch (obstacleAbstract.type)
 			{
 				case Obstacle.ObstacleTypes.BUS: 
-					goz = PrefabManager.instanse.Ars_Bus; break;
+					objectPrefab = PrefabManager.instanse.Ars_Bus; break;
 				case Obstacle.ObstacleTypes.CAR1: 
-					goz = PrefabManager.instanse.Ars_Car1; break;
+					objectPrefab = PrefabManager.instanse.Ars_Car1; break;
 				case Obstacle.ObstacleTypes.CAR2: 
-					goz = PrefabManager.instanse.Ars_Car2; break;
+					objectPrefab = PrefabManager.instanse.Ars_Car2; break;
 				case Obstacle.ObstacleTypes.CAR3: 
-					goz = PrefabManager.instanse.Ars_Car3; break;
+					objectPrefab = PrefabManager.instanse.Ars_Car3; break;
 				case Obstacle.ObstacleTypes.CAR4: 
-					goz = PrefabManager.instanse.Ars_Car4; break;
+					objectPrefab = PrefabManager.instanse.Ars_Car4; break;
 				case Obstacle.ObstacleTypes.CAR_POLICE: 
-					goz = PrefabManager.instanse.Ars_Car_Police; break;
+					objectPrefab = PrefabManager.instanse.Ars_Car_Police; break;
 				case Obstacle.ObstacleTypes.TAXI: 
-					goz = PrefabManager.instanse.Ars_Taxi; break;
+					objectPrefab = PrefabManager.instanse.Ars_Taxi; break;
 				case Obstacle.ObstacleTypes.TRUCK1: 
-					goz = PrefabManager.instanse.Ars_Truck1; break;
+					objectPrefab = PrefabManager.instanse.Ars_Truck1; break;
 				case Obstacle.ObstacleTypes.TRUCK2: 
-					goz = PrefabManager.instanse.Ars_Truck2; break;
+					objectPrefab = PrefabManager.instanse.Ars_Truck2; break;
 				case Obstacle.ObstacleTypes.TRUCK3: 
-					goz = PrefabManager.instanse.Ars_Truck3; break;
+					objectPrefab = PrefabManager.instanse.Ars_Truck3; break;
 				case Obstacle.ObstacleTypes.TRUCK4: 
-					goz = PrefabManager.instanse.Ars_Truck4; break;
+					objectPrefab = PrefabManager.instanse.Ars_Truck4; break;
 				case Obstacle.ObstacleTypes.TRUCK5: 
-					goz = PrefabManager.instanse.Ars_Truck5; break;
+					objectPrefab = PrefabManager.instanse.Ars_Truck5; break;
 				case Obstacle.ObstacleTypes.VAN1: 
-					goz = PrefabManager.instanse.Ars_Van1; break;
+					objectPrefab = PrefabManager.instanse.Ars_Van1; break;
 				case Obstacle.ObstacleTypes.VAN2: 
-					goz = PrefabManager.instanse.Ars_Van2; break;
+					objectPrefab = PrefabManager.instanse.Ars_Van2; break;
 				case Obstacle.ObstacleTypes.VAN_POLICE: 
-					goz = PrefabManager.instanse.Ars_Van_Police; break;
+					objectPrefab = PrefabManager.instanse.Ars_Van_Police; break;
 				case Obstacle.ObstacleTypes.GARDEN: 
-					goz = PrefabManager.instanse.Ars_Garden; break;
+					objectPrefab = PrefabManager.instanse.Ars_Garden; break;
 				case Obstacle.ObstacleTypes.CAMERA_POST: 
-					goz = PrefabManager.instanse.Ars_Camera_Post; break;
+					objectPrefab = PrefabManager.instanse.Ars_Camera_Post; break;
 				case Obstacle.ObstacleTypes.FLAG_ROPE: 
-					goz = PrefabManager.instanse.Ars_Flag_Rope; break;
+					objectPrefab = PrefabManager.instanse.Ars_Flag_Rope; break;
 				case Obstacle.ObstacleTypes.ROADBLOCK_JUMP: 
-					goz = PrefabManager.instanse.Ars_RoadBlock_Jump; break;
+					objectPrefab = PrefabManager.instanse.Ars_RoadBlock_Jump; break;
 				case Obstacle.ObstacleTypes.ROADBLOCK_3_LANE: 
-					goz = PrefabManager.instanse.Ars_Roadblock_3_Lane; break;
+					objectPrefab = PrefabManager.instanse.Ars_Roadblock_3_Lane; break;
 				case Obstacle.ObstacleTypes.ROADBLOCK_SLIDE: 
-					goz = PrefabManager.instanse.Ars_Roadblock_Slide; break;
+					objectPrefab = PrefabManager.instanse.Ars_Roadblock_Slide; break;
 				case Obstacle.ObstacleTypes.SPACESHIP: 
-					goz = PrefabManager.instanse.Ars_Spaceship; break;
+					objectPrefab = PrefabManager.instanse.Ars_Spaceship; break;
 				case Obstacle.ObstacleTypes.BUSH: 
-					goz = PrefabManager.instanse.Ars_Bush1; break;
+					objectPrefab = PrefabManager.instanse.Ars_Bush1; break;
 				case Obstacle.ObstacleTypes.Bush2: 
-					goz = PrefabManager.instanse.Ars_Bush2; break;
+					objectPrefab = PrefabManager.instanse.Ars_Bush2; break;
 				case Obstacle.ObstacleTypes.Bush3: 
-					goz = PrefabManager.instanse.Ars_Bush3; break;
+					objectPrefab = PrefabManager.instanse.Ars_Bush3; break;
 				case Obstacle.ObstacleTypes.BUSH4: 
-					goz = PrefabManager.instanse.Ars_Bush4; break;
+					objectPrefab = PrefabManager.instanse.Ars_Bush4; break;
 				case Obstacle.ObstacleTypes.CLOTHES_CART: 
-					goz = PrefabManager.instanse.Ars_Clothes_Cart; break;
+					objectPrefab = PrefabManager.instanse.Ars_Clothes_Cart; break;
 				case Obstacle.ObstacleTypes.CLOTHES_STALL: 
-					goz = PrefabManager.instanse.Ars_Clothes_Stall; break;
+					objectPrefab = PrefabManager.instanse.Ars_Clothes_Stall; break;
 				case Obstacle.ObstacleTypes.CONCRETE_TRUCK1: 
-					goz = PrefabManager.instanse.Ars_Concrete_Truck1; break;
+					objectPrefab = PrefabManager.instanse.Ars_Concrete_Truck1; break;
 				case Obstacle.ObstacleTypes.CONCRETE_TRUCK2: 
-					goz = PrefabManager.instanse.Ars_Concrete_Truck2; break;
+					objectPrefab = PrefabManager.instanse.Ars_Concrete_Truck2; break;
 				case Obstacle.ObstacleTypes.FOOD_VAN: 
-					goz = PrefabManager.instanse.Ars_FoodVan; break;
+					objectPrefab = PrefabManager.instanse.Ars_FoodVan; break;
 				case Obstacle.ObstacleTypes.GARBAGE_TRUCK: 
-					goz = PrefabManager.instanse.Ars_GarbageTruck; break;
+					objectPrefab = PrefabManager.instanse.Ars_GarbageTruck; break;
 				case Obstacle.ObstacleTypes.GARDEN1: 
-					goz = PrefabManager.instanse.Ars_Garden1; break;
+					objectPrefab = PrefabManager.instanse.Ars_Garden1; break;
 				case Obstacle.ObstacleTypes.HOTDOGS_STALL: 
-					goz = PrefabManager.instanse.Ars_HotDogStall; break;
+					objectPrefab = PrefabManager.instanse.Ars_HotDogStall; break;
 				case Obstacle.ObstacleTypes.ICECREAME_STALL: 
-					goz = PrefabManager.instanse.Ars_Icecream_Stall; break;
+					objectPrefab = PrefabManager.instanse.Ars_Icecream_Stall; break;
 				case Obstacle.ObstacleTypes.TREE1: 
-					goz = PrefabManager.instanse.Ars_Tree1; break;
+					objectPrefab = PrefabManager.instanse.Ars_Tree1; break;
 				case Obstacle.ObstacleTypes.TREE2: 
-					goz = PrefabManager.instanse.Ars_Tree2; break;
+					objectPrefab = PrefabManager.instanse.Ars_Tree2; break;
 			}
-			vz.x = GetObjectXPos(obstacleAbstract.x / 10f);
-			vz.z = -(obstacleAbstract.z / 10f);
-			vz.y = 0f;
-			vz2.y = obstacleAbstract.rotate;
-			obstacleAbstract.ObjectOnScene = UnityEngine.Object.Instantiate(goz, startObstaclePos, Quaternion.Euler(transform.rotation.eulerAngles + vz2)) as GameObject;
+			objectPos.x = GetObjectXPos(obstacleAbstract.x / 10f);
+			objectPos.z = -(obstacleAbstract.z / 10f);
+			objectPos.y = 0f;
+			rotationOffset.y = obstacleAbstract.rotate;
+			obstacleAbstract.ObjectOnScene = UnityEngine.Object.Instantiate(objectPrefab, startObstaclePos, Quaternion.Euler(transform.rotation.eulerAngles + rotationOffset)) as GameObject;
 			obstacleAbstract.ObjectOnScene.transform.parent = objectsContainer;
-			obstacleAbstract.ObjectOnScene.transform.localPosition = vz;
+			obstacleAbstract.ObjectOnScene.transform.localPosition = objectPos;
 			if (obstacleAbstract.move == Obstacle.MoveTypes.MOVE)
 			{
 				obstacleAbstract.ObjectOnScene.GetComponent<Obstacle>().move = obstacleAbstract.move;
